@@ -1,0 +1,8 @@
+namespace System.Diagnostics.CodeAnalysis {
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.Property, Inherited = false)]
+    [ExcludeFromCodeCoverage]
+    [DebuggerNonUserCode]
+    internal sealed class DisallowNullAttribute : Attribute {
+        public DisallowNullAttribute() { }
+    }
+}

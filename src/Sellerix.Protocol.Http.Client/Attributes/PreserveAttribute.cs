@@ -1,0 +1,8 @@
+using System;
+
+namespace Sellerix.Protocol.Http.Client.Attributes
+{
+    public class PreserveAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Sellerix.Protocol.BaseNetwork
+{
+    public interface INetworkAction
+    {
+        byte Code { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Sellerix.Protocol.BaseNetwork
+{
+    public interface INetworkAction<T> : INetworkAction
+    {
+    }
+}

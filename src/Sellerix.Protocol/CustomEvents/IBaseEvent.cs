@@ -1,0 +1,8 @@
+using Sellerix.Protocol.BaseNetwork;
+
+namespace Sellerix.Protocol.CustomEvents
+{
+    public interface IBaseEvent : INetworkAction
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Sellerix.Protocol.BaseNetwork;
+
+namespace Sellerix.Protocol.CustomOperations
+{
+    public interface IBaseOperation : INetworkAction
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Sellerix.Protocol.RequestAndResponse
+{
+    public interface IBaseResponse
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Sellerix.Types.Interfaces
+{
+    public interface IBaseDTO
+    {
+    }
+}

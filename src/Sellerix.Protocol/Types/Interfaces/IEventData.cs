@@ -1,0 +1,11 @@
+namespace Sellerix.Protocol.Types.Interfaces
+{
+    public interface IEventData
+    {
+        byte Code { get; }
+
+        byte[] GetResponse();
+
+        byte[] GetChanged();
+    }
+}

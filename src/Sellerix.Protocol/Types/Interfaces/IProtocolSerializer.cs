@@ -1,0 +1,11 @@
+using System;
+
+namespace Sellerix.Protocol.Types.Interfaces
+{
+    public interface IProtocolSerializer
+    {
+        T Deserialize<T>(byte[] bytes);
+
+        object Deserialize(byte[] bytes, Type type);
+    }
+}

@@ -1,9 +1,6 @@
 using Sellerix.Protocol.Client;
 using Sellerix.Protocol.CustomOperations;
-using Sellerix.Protocol.Http.Client;
 using Sellerix.Protocol.Http.Events;
-using Sellerix.Protocol.RequestAndResponse;
-using Sellerix.Types.Interfaces;
 using System.Collections.Generic;
 using Xunit;
 
@@ -11,14 +8,6 @@ namespace Sellerix.Protocol.Http.Client.Tests
 {
     public class BaseHttpEventsHandlerBindingTests
     {
-        public class Dto : IBaseDTO
-        {
-        }
-
-        public class Response : IBaseResponse
-        {
-        }
-
         private class Operation : IBaseOperation
         {
             public byte Code { get; set; }

@@ -1,3 +1,5 @@
+using Microsoft.Extensions.Logging;
+using Sellerix.Protocol.Client;
 using Sellerix.Protocol.Http.Events;
 using Sellerix.Protocol.Types;
 using System;
@@ -20,9 +22,29 @@ namespace Sellerix.Protocol.Http.Client.Tests
             _binding.PostProcessHandlerSubscribe(changed => _calls.Add("post " + changed?.Value));
         }
 
-        private IHttpEventClient CreateClient()
+        private class RecordingLogger : ILogger<BaseHttpEventClient<Dto, BaseHttpEventData>>
         {
-            return new BaseHttpEventClient<Dto, BaseHttpEventData>(new JsonProtocolSerializer(), _binding, new BaseHttpEvents(_event), null);
+            public readonly List<string> Lines = new List<string>();
+
+            public IDisposable BeginScope<TState>(TState state)
+            {
+                return null;
+            }
+
+            public bool IsEnabled(LogLevel logLevel)
+            {
+                return true;
+            }
+
+            public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception exception, Func<TState, Exception, string> formatter)
+            {
+                Lines.Add(logLevel + ": " + formatter(state, exception));
+            }
+        }
+
+        private IHttpEventClient CreateClient(RecordingLogger logger = null)
+        {
+            return new BaseHttpEventClient<Dto, BaseHttpEventData>(new JsonProtocolSerializer(), _binding, new BaseHttpEvents(_event), logger);
         }
 
         private static byte[] Json(object value)
@@ -59,6 +81,22 @@ namespace Sellerix.Protocol.Http.Client.Tests
             Assert.Throws<ArgumentException>(() => client.HandleEvent(Json(null)));
             Assert.Throws<InvalidOperationException>(client.GetEventHandlerAction(Json(new BaseHttpEventData { Code = 1 })));
             Assert.Throws<InvalidOperationException>(client.GetEventHandlerAction(Json(new BaseHttpEventData { Code = 1, Response = Json(null) })));
+            Assert.Empty(_calls);
+        }
+
+        [Fact]
+        public void UnknownCodeIsLoggedAsError()
+        {
+            var logger = new RecordingLogger();
+            var unknown = Json(new BaseHttpEventData { Code = 9, Response = Json(new Response { Text = "a" }) });
+
+            CreateClient(logger).HandleEvent(unknown);
+            InternalLog.Logger = logger;
+            CreateClient().HandleEvent(unknown);
+            InternalLog.Logger = null;
+
+            var line = "Error: [9] '9' Cannot find event by  Code: 9";
+            Assert.Equal(new[] { line, line }, logger.Lines);
             Assert.Empty(_calls);
         }
     }

@@ -46,9 +46,9 @@ namespace Sellerix.Protocol.Http.Client
             {
                 if (Logger == null)
 				{
-					return () => InternalLog.Logger?.LogError("[{0}] '{1}' Cannot find event by  Code: {0}", eventData.Code, eventData.Code);
+					return () => InternalLog.Logger?.LogError("[{0}] '{1}' Cannot find event by  Code: {0}", eventData.Code, eventData.Code, eventData.Code);
 				}
-				return () => Logger.LogError("[{0}] '{1}' Cannot find event by  Code: {0}", eventData.Code, eventData.Code);
+				return () => Logger.LogError("[{0}] '{1}' Cannot find event by  Code: {0}", eventData.Code, eventData.Code, eventData.Code);
             }
 
             return GetHandlerAction(httpEvent, eventData);

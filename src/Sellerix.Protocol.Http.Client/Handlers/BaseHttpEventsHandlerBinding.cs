@@ -13,9 +13,9 @@ namespace Sellerix.Protocol.Http.Client
     public class BaseHttpEventsHandlerBinding<TChangedDTO> : IEventHandlerBinding<TChangedDTO>
         where TChangedDTO : IBaseDTO
     {
-        private readonly ConcurrentDictionary<byte, SuccessHandler> _successHandler = new ConcurrentDictionary<byte, SuccessHandler>();
+        private readonly ConcurrentDictionary<byte, SuccessHandler> _successHandlers = new ConcurrentDictionary<byte, SuccessHandler>();
 
-        private readonly ConcurrentDictionary<byte, EventHandler> _operationResponseHandlers = new ConcurrentDictionary<byte, EventHandler>();
+        private readonly ConcurrentDictionary<byte, EventHandler> _eventHandlers = new ConcurrentDictionary<byte, EventHandler>();
         private readonly ConcurrentDictionary<byte, FailHandler> _failHandlers = new ConcurrentDictionary<byte, FailHandler>();
 
         private OperationProcessHandler<TChangedDTO> _preProcessHandler;
@@ -99,25 +99,25 @@ namespace Sellerix.Protocol.Http.Client
 
         public SuccessHandler SuccessHandler(INetworkAction networkAction)
         {
-            return !_successHandler.TryGetValue(networkAction.Code, out var successHandler) ? null : successHandler;
+            return !_successHandlers.TryGetValue(networkAction.Code, out var successHandler) ? null : successHandler;
         }
 
         public void SuccessHandlerSubscribe(INetworkAction networkAction, SuccessHandler operationProcessHandler)
         {
-            _successHandler.AddOrUpdate(networkAction.Code, operationProcessHandler,
+            _successHandlers.AddOrUpdate(networkAction.Code, operationProcessHandler,
                 (x, inDictionary) => inDictionary + operationProcessHandler);
         }
 
         public void SuccessHandlerUnsubscribe(INetworkAction networkAction, SuccessHandler operationProcessHandler)
         {
-            if (!_successHandler.TryRemove(networkAction.Code, out var removed))
+            if (!_successHandlers.TryRemove(networkAction.Code, out var removed))
             {
                 return;
             }
 
             removed -= operationProcessHandler;
 
-            _successHandler.AddOrUpdate(networkAction.Code, removed,
+            _successHandlers.AddOrUpdate(networkAction.Code, removed,
                 (x, inDictionary) => inDictionary + removed);
         }
 
@@ -138,12 +138,12 @@ namespace Sellerix.Protocol.Http.Client
 
         public EventHandler ProcessEvent(IBaseEvent eventData)
         {
-            return !_operationResponseHandlers.TryGetValue(eventData.Code, out var OperationResponseHandler) ? null : OperationResponseHandler;
+            return !_eventHandlers.TryGetValue(eventData.Code, out var eventHandler) ? null : eventHandler;
         }
 
         public void EventHandlerSubscribe(INetworkAction networkAction, EventHandler eventHandler)
         {
-            _operationResponseHandlers.AddOrUpdate(networkAction.Code, eventHandler,
+            _eventHandlers.AddOrUpdate(networkAction.Code, eventHandler,
                 (x, inDictionary) => inDictionary + eventHandler);
         }
 
@@ -155,14 +155,14 @@ namespace Sellerix.Protocol.Http.Client
 
         public void EventHandlerUnsubscribe(INetworkAction networkAction, EventHandler eventHandler)
         {
-            if (!_operationResponseHandlers.TryRemove(networkAction.Code, out var removed))
+            if (!_eventHandlers.TryRemove(networkAction.Code, out var removed))
             {
                 return;
             }
 
             removed -= eventHandler;
 
-            _operationResponseHandlers.AddOrUpdate(networkAction.Code, removed,
+            _eventHandlers.AddOrUpdate(networkAction.Code, removed,
                 (x, inDictionary) => inDictionary + removed);
         }
 
